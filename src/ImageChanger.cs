@@ -2190,12 +2190,12 @@ namespace ImageChanger
 				// file with the same name.
 				if (myImage.Format == "JPEG")
 				{
-					strFile = Path.GetDirectoryName(ofd.FileName) + @"\"
+					strFile = Path.GetDirectoryName(ofd.FileName) + Path.DirectorySeparatorChar
 						+ Path.GetFileNameWithoutExtension(ofd.FileName) + ".JPG";
 				}
 				else
 				{
-					strFile = Path.GetDirectoryName(ofd.FileName) + @"\"
+					strFile = Path.GetDirectoryName(ofd.FileName) + Path.DirectorySeparatorChar
 						+ Path.GetFileNameWithoutExtension(ofd.FileName) + ".BMP";
 				}
 				fs = new FileStream(strFile,FileMode.Create,FileAccess.Write);

@@ -181,7 +181,7 @@ namespace ImageChanger
                         myEncoderParameters.Param[0] = myEncoderParameter;
                         // The output keeps the source folder and base name but takes the extension
                         // of the chosen format, so a JPEG source is overwritten in place.
-                        strFullName = Path.GetDirectoryName(strImageFullPath) + "\\" + Path.GetFileNameWithoutExtension(strImageFullPath) + ".jpg";
+                        strFullName = Path.GetDirectoryName(strImageFullPath) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(strImageFullPath) + ".jpg";
 
                         // Any existing output is removed first so Save writes a new file; a locked
                         // file ends the save with false.
@@ -197,7 +197,7 @@ namespace ImageChanger
                         dstBitmap.Save(strFullName, jpgEncoder, myEncoderParameters);
                         break;
                     case "BITMAP":
-                        strFullName = Path.GetDirectoryName(strImageFullPath) + "\\" + Path.GetFileNameWithoutExtension(strImageFullPath) + ".bmp";
+                        strFullName = Path.GetDirectoryName(strImageFullPath) + Path.DirectorySeparatorChar + Path.GetFileNameWithoutExtension(strImageFullPath) + ".bmp";
                         try
                         {
                             File.Delete(strFullName);
@@ -424,9 +424,9 @@ namespace ImageChanger
             if (cnt == 0) { return; }
 
 
-            // The sheet is written as "sum" plus the loaded extension in the same folder; Save may
-            // then change the extension to .jpg or .bmp per Format.
-            strImageFullPath = strImageFolder + "\\" + strThumFileName + strImageFileEx;
+            // The sheet is written as "sum" in the same folder with the extension that Save gives
+            // the Format (.jpg or .bmp), so it is reopened from the file that Save wrote.
+            strImageFullPath = strImageFolder + Path.DirectorySeparatorChar + strThumFileName + (strImageFormat == "BITMAP" ? ".bmp" : ".jpg");
             strImageFile = Path.GetFileName(strImageFullPath);
 
             Save();            
