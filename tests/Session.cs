@@ -69,12 +69,18 @@ namespace ImageChanger.Tests
 				{
 					last = top;
 					if (strText != null) Messages.Add(strText);
-					try { queue.Dequeue()(top); }
-					catch (Exception ex)
+					Action<Form> answer = queue.Dequeue();
+					// Posted, not run in the tick: Mono fires no tick while one runs, and an answer may
+					// open the next dialog.
+					top.BeginInvoke(new Action(() =>
 					{
-						Messages.Add("not answered: " + ex.Message);
-						top.DialogResult = DialogResult.Cancel;
-					}
+						try { answer(top); }
+						catch (Exception ex)
+						{
+							Messages.Add("not answered: " + ex.Message);
+							top.DialogResult = DialogResult.Cancel;
+						}
+					}));
 				}
 				else if (++iUnanswered > 20)
 				{
