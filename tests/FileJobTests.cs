@@ -113,6 +113,7 @@ namespace ImageChanger.Tests
 				timer.Start();
 				Application.Run(form);
 			});
+			thread.IsBackground = true;
 			thread.Start();
 			Assert.True(thread.Join(10000));
 		}

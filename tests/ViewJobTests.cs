@@ -60,6 +60,12 @@ namespace ImageChanger.Tests
 					new[] { "button6", "button7", "button8", "button9", "button10", "button11", "button4", "button5" }.Select(n => s.Control<Button>(n).Enabled));
 				Assert.Equal(new[] { "255", "255", "0", "0", "100", "100" },
 					new[] { 2, 3, 4, 5, 6, 7 }.Select(i => s.Control<TextBox>("textBox" + i).Text));
+				// Then each other button once: every one leaves its mark on the pixel.
+				foreach (string strButton in new[] { "button4", "button5", "button10", "button11", "button7", "button8" })
+				{
+					s.Click(strButton);
+				}
+				Assert.Equal(Color.FromArgb(191, 32, 100).ToArgb(), ((Bitmap)s.Picture.Image).GetPixel(3, 3).ToArgb());
 				s.Click("button12");
 				Assert.Equal(Color.FromArgb(200, 16, 100).ToArgb(), ((Bitmap)s.Picture.Image).GetPixel(3, 3).ToArgb());
 			}
@@ -84,17 +90,18 @@ namespace ImageChanger.Tests
 				}
 				s.Open(strPath);
 				s.Form.ClientSize = new Size(670, 400);
-				foreach (ScrollBar bar in new ScrollBar[] { s.Control<HScrollBar>("hScrollBar1"), s.Control<VScrollBar>("vScrollBar1") })
+				ScrollBar[] bars = { s.Control<HScrollBar>("hScrollBar1"), s.Control<VScrollBar>("vScrollBar1") };
+				foreach (ScrollBar bar in bars)
 				{
 					bar.Value = bar.Maximum - bar.LargeChange + 1;
 					typeof(ScrollBar).GetMethod("OnScroll", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
 						.Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.EndScroll, bar.Value) });
+					Bitmap shown = (Bitmap)s.Picture.Image;
+					Assert.Equal(s.Picture.Size, shown.Size);
+					Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+					Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(shown.Width - 1, 0).ToArgb());
+					Assert.Equal(bar == bars[1] ? Color.Blue.ToArgb() : Color.Red.ToArgb(), shown.GetPixel(0, shown.Height - 1).ToArgb());
 				}
-				Bitmap shown = (Bitmap)s.Picture.Image;
-				Assert.Equal(s.Picture.Size, shown.Size);
-				Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(shown.Width - 1, 0).ToArgb());
-				Assert.Equal(Color.Blue.ToArgb(), shown.GetPixel(0, shown.Height - 1).ToArgb());
-				Assert.Equal(Color.Red.ToArgb(), shown.GetPixel(0, 0).ToArgb());
 			}
 		}
 
