@@ -93,6 +93,7 @@ namespace ImageChanger.Tests
 			try { click(); }
 			finally { timer.Dispose(); }
 			Assert.Empty(queue);
+			Assert.DoesNotContain(Messages, m => m.StartsWith("unexpected: ") || m.StartsWith("not answered: "));
 		}
 
 		/// <summary>Presses the dialog's button that shows this text (OK, Yes, 実行…).</summary>
