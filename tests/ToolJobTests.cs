@@ -165,8 +165,11 @@ namespace ImageChanger.Tests
 				});
 				Assert.Equal(new[] { s.Dir, ".jpg", "a" }, saBoxes);
 				Assert.Equal(new[] { "d.bmp", "photo001.jpg", "photo002.jpg", "photo003.jpg" }, Directory.GetFiles(s.Dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
-				Assert.True(SizeOf(Path.Combine(s.Dir, "photo003.jpg")) == new Size(30, 20));
-				using (Bitmap bmp = new Bitmap(Path.Combine(s.Dir, "photo003.jpg"))) Assert.True(bmp.GetPixel(5, 5).R > 200);
+				using (Bitmap bmp = new Bitmap(Path.Combine(s.Dir, "photo003.jpg")))
+				{
+					Assert.Equal(new Size(30, 20), bmp.Size);
+					Assert.True(bmp.GetPixel(5, 5).R > 200);
+				}
 				Assert.Equal(Path.Combine(s.Dir, "photo001.jpg"), s.Form.Text);
 				Assert.True(((Bitmap)s.Picture.Image).GetPixel(5, 5).G > 200);
 			}
