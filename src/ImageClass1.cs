@@ -206,7 +206,7 @@ namespace ImageChanger
                         {
                             return false;
                         }
-                        dstBitmap.Save(strFullName);
+                        dstBitmap.Save(strFullName, ImageFormat.Bmp);
                         break;
                 }
             }

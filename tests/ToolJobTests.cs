@@ -67,6 +67,7 @@ namespace ImageChanger.Tests
 				s.Open(strSmall);
 				s.Click(s.Item(2, 0), Session.Press("OK"));
 				Assert.Equal(new Size(150, 150), SizeOf(Path.Combine(s.Dir, "ab3.bmp")));
+				Assert.Equal("BM", System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(Path.Combine(s.Dir, "ab3.bmp")), 0, 2));
 			}
 		}
 
