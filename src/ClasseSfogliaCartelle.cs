@@ -22,13 +22,14 @@ namespace ImageChanger
 			//inizializzazione del titolo
 			miaFinestra.Description = titolo;
 			
-			//mostra la finestra di dialogo
-			miaFinestra.ShowDialog();
+			//mostra la finestra di dialogo; se annullata ritorna un path vuoto
+			if (miaFinestra.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+				return "";
 
 			//ritorna il nuovo path
 			string path = miaFinestra.DirectoryPath;
 			// A trailing backslash is ensured so callers can append a file name directly; an empty
-			// path, as from a cancelled dialog, is returned empty.
+			// path is returned empty.
 			if (path.Length > 0 && path.Substring(path.Length - 1, 1) != "\\")
 				path += "\\";
 			return path;

@@ -1860,12 +1860,16 @@ namespace ImageChanger
 			}
 			
 			testRn.ShowDialog(this);
-			// A new image is loaded only when the dialog leaves a path. Otherwise the Bmp disposed
-			// above is not reloaded here.
+			// A new image is loaded only when the dialog leaves a path. Otherwise the file the Bmp
+			// disposed above came from is reloaded, so clear, cut and size cycling can use it again.
 			if ((testRn.FullPath != null)&&(myImage != null))
 			{
 				myImage.Load(testRn.FullPath);
 				imageDisplay();
+			}
+			else if (myImage.FullPath != null)
+			{
+				myImage.Load(myImage.FullPath);
 			}
 			testRn.Dispose();
 		}
@@ -2205,6 +2209,7 @@ namespace ImageChanger
 			catch(Exception eq)
 			{
 				MessageBox.Show(eq.Message);
+				return;
 			}
 			//　オープンした場合Revertに設定しておく
 			myImage.Load(strFile);

@@ -44,7 +44,8 @@ namespace ImageChanger
             strImageFileEx = Path.GetExtension(strImageFile);
 
             // The previous image is released before loading so its file handle and memory are
-            // freed; on failure dstBitmap still refers to the disposed image.
+            // freed; on failure Bmp is null, while the path fields keep the failed file so that
+            // stepping to the next image moves past it.
             if (dstBitmap != null) 
             {
                 dstBitmap.Dispose();
@@ -55,6 +56,7 @@ namespace ImageChanger
             }
             catch 
             {
+                dstBitmap = null;
                 return false;
             }
             return true;
@@ -170,7 +172,7 @@ namespace ImageChanger
             string strFullName = "";
             try
             {
-                // A Format other than "JPEG" or "BITMAP" writes nothing yet still returns true.
+                // A Format other than "JPEG" or "BITMAP" writes nothing and returns false.
                 switch (strImageFormat)
                 {
                     case "JPEG":
@@ -208,11 +210,14 @@ namespace ImageChanger
                         }
                         dstBitmap.Save(strFullName, ImageFormat.Bmp);
                         break;
+                    default:
+                        return false;
                 }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
 
             return true;
@@ -349,8 +354,9 @@ namespace ImageChanger
             {
                 strTargetPattern = strImageFile.Substring(0, iTopStringNum) + strTargetPattern;
             }
-            //get target image list
-            string[] strListTarget = System.IO.Directory.GetFiles(strImageFolder, strTargetPattern);
+            //get target image list; a sheet written by an earlier run is not a thumbnail
+            string[] strListTarget = Array.FindAll(System.IO.Directory.GetFiles(strImageFolder, strTargetPattern),
+                strFile => Path.GetFileNameWithoutExtension(strFile) != strThumFileName);
             if (strListTarget.Length == 0) { return; }
 
             //sort

@@ -85,16 +85,25 @@ namespace ImageChanger.Tests
 				s.Item(1, 2).MenuItems[1].PerformClick();
 				s.Item(1, 4).MenuItems[1].PerformClick();
 				s.Open(Path.Combine(s.Dir, "ab0.jpg"));
-				s.Click(s.Item(2, 1), Session.Press("OK"));
-				Bitmap bmp = (Bitmap)s.Picture.Image;
-				Assert.Equal(new Size(800, 300), bmp.Size);
-				for (int i = 0; i < colors.Length; i++)
+				// A BITMAP sheet, then JPEG sheets of every .jpg, twice: the second leaves out the first.
+				for (int iRun = 0; iRun < 3; iRun++)
 				{
-					Color c = bmp.GetPixel(i % 4 * 200 + 100, i / 4 * 150 + 75);
-					Color expected = colors[colors.Length - 1 - i];
-					Assert.True(Math.Abs(c.R - expected.R) + Math.Abs(c.G - expected.G) + Math.Abs(c.B - expected.B) < 40, "cell " + i + ": " + c);
+					if (iRun == 1)
+					{
+						s.Item(1, 2).MenuItems[0].PerformClick();
+						s.Item(1, 3).MenuItems[1].PerformClick();
+					}
+					s.Click(s.Item(2, 1), Session.Press("OK"));
+					Bitmap bmp = (Bitmap)s.Picture.Image;
+					Assert.Equal(new Size(800, 300), bmp.Size);
+					for (int i = 0; i < colors.Length; i++)
+					{
+						Color c = bmp.GetPixel(i % 4 * 200 + 100, i / 4 * 150 + 75);
+						Color expected = colors[colors.Length - 1 - i];
+						Assert.True(Math.Abs(c.R - expected.R) + Math.Abs(c.G - expected.G) + Math.Abs(c.B - expected.B) < 40, "run " + iRun + " cell " + i + ": " + c);
+					}
+					Assert.Equal(Path.Combine(s.Dir, iRun == 0 ? "sum.bmp" : "sum.jpg"), s.Form.Text);
 				}
-				Assert.Equal(Path.Combine(s.Dir, "sum.bmp"), s.Form.Text);
 			}
 		}
 
@@ -185,6 +194,9 @@ namespace ImageChanger.Tests
 				s.Click(s.Item(2, 3), f => { f.Controls["textBox3"].Text = ""; Session.Press("実行(E)")(f); }, Session.Press("OK"), Session.Press("キャンセル"));
 				Assert.Equal(new[] { "キーを入力してください" }, s.Messages);
 				Assert.Equal(new[] { Path.Combine(s.Dir, "photo1.jpg") }, Directory.GetFiles(s.Dir));
+				// The picture freed for the rename is back: 画像クリア shows it again.
+				s.Click("button12");
+				Assert.Equal(new Size(30, 20), s.Picture.Image.Size);
 			}
 		}
 	}
