@@ -1668,6 +1668,7 @@ namespace ImageChanger
 			// called instead of imageDisplay so the cut result is not overwritten by a fresh copy
 			// of myImage.Bmp.
 			g.DrawImage(myImage.Bmp,0,0,baseRect,GraphicsUnit.Pixel);
+			g.Dispose();
 			imageDisplayA();
 		}
 		#endregion
@@ -1814,6 +1815,7 @@ namespace ImageChanger
 			}
 			// The resize starts from myImage.Bmp, not bmpTemp, so colour adjustments made so far
 			// are replaced by the plain loaded image.
+			bmpTemp.Dispose();
 			bmpTemp = new Bitmap(myImage.Bmp, iWidth, iHeight);
 			imageDisplayA();
 		}
@@ -2095,6 +2097,7 @@ namespace ImageChanger
 				Graphics g = Graphics.FromImage(bmpDisplay);
 				Rectangle baseRect = new Rectangle(iX,iY,iX+pictureBox1.Width, iY+pictureBox1.Height);
 				g.DrawImage(bmpTemp,0,0,baseRect,GraphicsUnit.Pixel);
+				g.Dispose();
 				pictureBox1.Image = bmpDisplay;
 			}
 			catch(Exception eq)
@@ -2160,6 +2163,7 @@ namespace ImageChanger
 				// ASCII decodes one byte to one character.
 				char[] cFile = new char[sr.BaseStream.Length];
 				sr.Read(cFile, 0, (int)sr.BaseStream.Length);
+				sr.Close();
 				strBase64 = new string(cFile);
 			}
 			catch(Exception eq)

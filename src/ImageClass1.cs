@@ -339,6 +339,10 @@ namespace ImageChanger
 
             strImageFullPath = strCurBitmapFullPath;
             // The loaded picture is reopened so the object again holds the file it started with.
+            if (dstBitmap != null)
+            {
+                dstBitmap.Dispose();
+            }
             dstBitmap = new Bitmap(strImageFullPath);
         }
 
@@ -422,6 +426,7 @@ namespace ImageChanger
                 g.DrawImage(curBitmap, rect);
                 ++cnt;
             }
+            g.Dispose();
             if (curBitmap != null) 
             {
                 curBitmap.Dispose();
