@@ -1029,8 +1029,7 @@ namespace ImageChanger
 			mnu.MenuItems[0].MenuItems[4].Checked = false;
 			// Only 5, 25, 50, 75 and 100 have menu items. Any other quality leaves all five
 			// unchecked.
-			int iQt = myImage.ChangeQuality;
-			switch (iQt)
+			switch (myImage.ChangeQuality)
 			{
 				case 5:
 					mnu.MenuItems[0].MenuItems[0].Checked = true;
@@ -1058,8 +1057,7 @@ namespace ImageChanger
 			mnu.MenuItems[1].MenuItems[5].Checked = false;
 			// Width alone picks the size item. 0 means "no change", matching
 			// mnuSizeNochange_Click.
-			int iSize = myImage.ChangeWidth;
-			switch (iSize)
+			switch (myImage.ChangeWidth)
 			{
 				case 0:
 					mnu.MenuItems[1].MenuItems[0].Checked = true;
@@ -1234,7 +1232,6 @@ namespace ImageChanger
 		/// </summary>
 		private void mnuSizeNochange_Click(object sender, System.EventArgs e)
 		{
-			_ = (MenuItem) sender;
 			// Width and height of 0 mean the size is left unchanged. The cut tool refuses either
 			// value being 0.
 			myImage.ChangeWidth = 0;
@@ -1680,7 +1677,7 @@ namespace ImageChanger
 		private void menuItem19_Click(object sender, System.EventArgs e)
 		{
 			MessageBox.Show("Version:" + this.ProductVersion + "\nInternet:" + strInternet + 
-				"\nEmail:" + strEmail, this.Name.ToString());
+				"\nEmail:" + strEmail, this.Name);
 		}
 		
 		/// <summary>
@@ -1843,11 +1840,11 @@ namespace ImageChanger
 			//　ImageClass1のロックを解除
 			if (myImage.Bmp != null)
 			{
-				// Key is at most the first five characters of the file name without its extension.
-				// Example: "photo123.jpg" gives "photo".
 				myImage.Bmp.Dispose();
 			}
 
+			// Key is at most the first five characters of the file name without its extension.
+			// Example: "photo123.jpg" gives "photo".
 			if (myImage.FileName != null)
 			{
 				string strF = Path.GetFileNameWithoutExtension(myImage.FileName);

@@ -301,7 +301,7 @@ namespace ImageChanger
                     {
                         if (fWidthRatio < fHeightRatio)
                         {
-                            dstBitmap = new Bitmap(curBitmap, (int)iChangeWidth, (int)(fWidthRatio * (float)curBitmap.Height));
+                            dstBitmap = new Bitmap(curBitmap, iChangeWidth, (int)(fWidthRatio * (float)curBitmap.Height));
                         }
                         else
                         {
